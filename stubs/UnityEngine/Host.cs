@@ -1,0 +1,56 @@
+// Host hooks of the Unity engine stand-in: what Unity's player does around the scripts. The host
+// program registers its scene builders, loads the first scene, feeds the input for each frame and
+// runs the frames. Not part of Unity's own surface.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Host
+    {
+        static Host() { SetScreen(1280, 720); }
+
+        /// Every printed line, in order.
+        public static IList<string> Log { get { lock (Engine.log) return Engine.log.ToArray(); } }
+
+        /// Where the lines are printed as they come (standard output unless set; null for none).
+        public static TextWriter Output { get { return Engine.output; } set { Engine.output = value; } }
+
+        public static void RegisterScene(string name, Action build) { Engine.scenes[name] = build; }
+
+        /// Destroys the objects of the scene running and builds the named one at once.
+        public static void LoadScene(string name)
+        {
+            Input.axes.Clear();
+            Engine.LoadScene(name);
+        }
+
+        public static void RunFrame() { Engine.RunFrame(); }
+
+        public static void SetScreen(int width, int height)
+        {
+            Screen.width = width;
+            Screen.height = height;
+        }
+
+        /// The finger on the screen in the next frame.
+        public static void Touch(TouchPhase phase, Vector2 position, Vector2 delta)
+        {
+            Input.nextTouch = new Touch { phase = phase, position = position, deltaPosition = delta };
+        }
+
+        public static void PressKey() { Input.nextKey = true; }
+
+        public static void HoldAxis(string axis, float value) { Input.axes[axis] = value; }
+
+        /// Keeps an object and its children out of the scene, to be instantiated later.
+        public static GameObject MakePrefab(GameObject go)
+        {
+            go.inScene = false;
+            foreach (Transform child in go.transform.children)
+                MakePrefab(child.gameObject);
+            return go;
+        }
+    }
+}
