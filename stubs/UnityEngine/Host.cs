@@ -17,6 +17,23 @@ namespace UnityEngine
         /// Where the lines are printed as they come (standard output unless set; null for none).
         public static TextWriter Output { get { return Engine.output; } set { Engine.output = value; } }
 
+        /// A scene object by name, active or not; a path such as A/B/C goes down through children.
+        public static GameObject Find(string path)
+        {
+            string[] names = path.Split('/');
+            foreach (GameObject go in Engine.objects)
+            {
+                if (go.name != names[0] || !go.inScene || !go)
+                    continue;
+                Transform t = go.transform;
+                for (int i = 1; i < names.Length && t != null; i++)
+                    t = t.Find(names[i]);
+                if (t != null)
+                    return t.gameObject;
+            }
+            return null;
+        }
+
         public static void RegisterScene(string name, Action build) { Engine.scenes[name] = build; }
 
         /// Destroys the objects of the scene running and builds the named one at once.

@@ -231,6 +231,7 @@ namespace UnityEngine
         }
 
         public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
+        public override string ToString() { return eulerAngles.ToString(); }
     }
 
     public struct Color

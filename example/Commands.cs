@@ -1,0 +1,203 @@
+using System;
+using System.Collections;
+using System.Globalization;
+using System.Reflection;
+using UnityEngine;
+
+/// <summary>
+/// The host's part of Unity's player: typed commands become touches, keys, held axes and frames.
+/// </summary>
+public static class Commands
+{
+    // Degrees the player's view turns for each pixel a finger drags.
+    const float DragGain = 0.2f;
+
+    public static void Start(string scene, int width, int height)
+    {
+        Scenes.Register();
+        Host.SetScreen(width, height);
+        Host.LoadScene(scene);
+    }
+
+    public static void Execute(string line)
+    {
+        int hash = line.IndexOf('#');
+        string[] words = (hash >= 0 ? line.Substring(0, hash) : line).Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0)
+            return;
+        string arg = words.Length > 1 ? string.Join(" ", words, 1, words.Length - 1) : null;
+        switch (words[0])
+        {
+            case "tap":
+                if (arg == null)
+                    Tap(Centre());
+                else
+                {
+                    Vector2 p;
+                    if (OnScreen(arg, out p))
+                        Tap(p);
+                }
+                return;
+            case "swipe":
+                Vector2 d = arg == "left" ? new Vector2(-200f, 0f) : arg == "right" ? new Vector2(200f, 0f)
+                          : arg == "up" ? new Vector2(0f, 200f) : arg == "down" ? new Vector2(0f, -200f) : Vector2.zero;
+                if (d.magnitude == 0f)
+                    break;
+                Host.Touch(TouchPhase.Began, Centre(), Vector2.zero);
+                Host.RunFrame();
+                Host.Touch(TouchPhase.Moved, Centre() + d, d);
+                Host.RunFrame();
+                Host.Touch(TouchPhase.Ended, Centre() + d, Vector2.zero);
+                Host.RunFrame();
+                return;
+            case "face":
+                if (arg != null && Face(arg))
+                    return;
+                break;
+            case "hold":
+                float v;
+                if (words.Length > 2 && float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out v))
+                {
+                    Host.HoldAxis(words[1], v);
+                    return;
+                }
+                break;
+            case "key":
+                Host.PressKey();
+                Host.RunFrame();
+                return;
+            case "wait":
+                float seconds;
+                if (arg != null && float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+                {
+                    Wait(seconds);
+                    return;
+                }
+                break;
+            case "show":
+                if (arg != null && Show(arg))
+                    return;
+                break;
+        }
+        Console.WriteLine("cannot do: " + line.Trim());
+    }
+
+    public static void Wait(float seconds)
+    {
+        for (int i = (int)Math.Round(seconds * 60f); i > 0; i--)
+            Host.RunFrame();
+    }
+
+    static Vector2 Centre()
+    {
+        return new Vector2(Screen.width * 0.5f, Screen.height * 0.5f);
+    }
+
+    static void Tap(Vector2 p)
+    {
+        Host.Touch(TouchPhase.Began, p, Vector2.zero);
+        Host.RunFrame();
+        Host.Touch(TouchPhase.Ended, p, Vector2.zero);
+        Host.RunFrame();
+    }
+
+    /// <summary>
+    /// Where the named object shows on the screen, through the main camera.
+    /// </summary>
+    static bool OnScreen(string name, out Vector2 p)
+    {
+        p = Vector2.zero;
+        GameObject go = Host.Find(name);
+        Camera cam = Camera.main;
+        if (!go || !cam)
+            return false;
+        Vector3 l = Quaternion.Inverse(cam.transform.rotation) * (go.transform.position - cam.transform.position);
+        float w = cam.rect.width * Screen.width, h = cam.rect.height * Screen.height;
+        float tan = (float)Math.Tan(cam.fieldOfView * 0.5f * Mathf.Deg2Rad);
+        float vx = l.x / l.z / (tan * w / h), vy = l.y / l.z / tan;
+        if (l.z <= 0f || Math.Abs(vx) > 1f || Math.Abs(vy) > 1f || !go.activeInHierarchy)
+        {
+            Console.WriteLine(name + " is not on the screen");
+            return true;
+        }
+        p = new Vector2(cam.rect.x * Screen.width + (vx + 1f) * 0.5f * w, cam.rect.y * Screen.height + (vy + 1f) * 0.5f * h);
+        return true;
+    }
+
+    /// <summary>
+    /// A finger drag that turns the view onto the named object.
+    /// </summary>
+    static bool Face(string name)
+    {
+        GameObject go = Host.Find(name);
+        if (!go || !Camera.main)
+            return false;
+        Vector2 p = Centre();
+        bool pressed = false;
+        for (int i = 0; i < 30; i++)
+        {
+            Transform cam = Camera.main.transform;
+            Vector3 want = (go.transform.position - cam.position).normalized, now = cam.forward;
+            float yaw = Mathf.Rad2Deg * (float)(Math.Atan2(want.x, want.z) - Math.Atan2(now.x, now.z));
+            yaw = (yaw + 540f) % 360f - 180f;
+            float pitch = Mathf.Rad2Deg * (float)(Math.Asin(want.y) - Math.Asin(now.y));
+            if (Math.Abs(yaw) < 0.2f && Math.Abs(pitch) < 0.2f)
+                break;
+            if (!pressed)
+            {
+                Host.Touch(TouchPhase.Began, p, Vector2.zero);
+                Host.RunFrame();
+                pressed = true;
+            }
+            Vector2 d = new Vector2(yaw / DragGain, pitch / DragGain);
+            p = p + d;
+            Host.Touch(TouchPhase.Moved, p, d);
+            Host.RunFrame();
+        }
+        if (pressed)
+        {
+            Host.Touch(TouchPhase.Ended, p, Vector2.zero);
+            Host.RunFrame();
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// Prints the object's pose, whether it is active, and each component's public fields.
+    /// </summary>
+    static bool Show(string name)
+    {
+        GameObject go = Host.Find(name);
+        if (!go)
+            return false;
+        Console.WriteLine(string.Format("{0}: position {1} angles {2} active {3}", name, go.transform.position, go.transform.eulerAngles, go.activeInHierarchy));
+        foreach (Component c in go.GetComponents<Component>())
+        {
+            if (c is Transform)
+                continue;
+            string text = "  " + c.GetType().Name + ":";
+            if (c is Behaviour)
+                text += " enabled=" + ((Behaviour)c).enabled;
+            foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+                text += " " + f.Name + "=" + Text(f.GetValue(c));
+            Console.WriteLine(text);
+        }
+        return true;
+    }
+
+    static string Text(object value)
+    {
+        if (value is UnityEngine.Object)
+            return (UnityEngine.Object)value ? ((UnityEngine.Object)value).name : "null";
+        if (value is float)
+            return ((float)value).ToString("0.00", CultureInfo.InvariantCulture);
+        if (value is IList)
+        {
+            string s = "";
+            foreach (object o in (IList)value)
+                s += (s.Length > 0 ? "," : "") + Text(o);
+            return "[" + s + "]";
+        }
+        return value == null ? "null" : value.ToString();
+    }
+}
