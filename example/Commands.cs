@@ -125,39 +125,41 @@ public static class Commands
     }
 
     /// <summary>
-    /// A finger drag that turns the view onto the named object.
+    /// Finger drags that turn the view onto the named object: one across, then one up or down,
+    /// since the game takes a slanting drag for a tap.
     /// </summary>
     static bool Face(string name)
     {
         GameObject go = Host.Find(name);
         if (!go || !Camera.main)
             return false;
-        Vector2 p = Centre();
-        bool pressed = false;
-        for (int i = 0; i < 30; i++)
+        for (int axis = 0; axis < 2; axis++)
         {
-            Transform cam = Camera.main.transform;
-            Vector3 want = (go.transform.position - cam.position).normalized, now = cam.forward;
-            float yaw = Mathf.Rad2Deg * (float)(Math.Atan2(want.x, want.z) - Math.Atan2(now.x, now.z));
-            yaw = (yaw + 540f) % 360f - 180f;
-            float pitch = Mathf.Rad2Deg * (float)(Math.Asin(want.y) - Math.Asin(now.y));
-            if (Math.Abs(yaw) < 0.2f && Math.Abs(pitch) < 0.2f)
-                break;
-            if (!pressed)
+            Vector2 p = Centre();
+            for (int i = 0; i < 15; i++)
             {
-                Host.Touch(TouchPhase.Began, p, Vector2.zero);
+                Transform cam = Camera.main.transform;
+                Vector3 want = (go.transform.position - cam.position).normalized, now = cam.forward;
+                float turn = axis == 0
+                    ? ((float)(Math.Atan2(want.x, want.z) - Math.Atan2(now.x, now.z)) * Mathf.Rad2Deg + 540f) % 360f - 180f
+                    : (float)(Math.Asin(want.y) - Math.Asin(now.y)) * Mathf.Rad2Deg;
+                if (Math.Abs(turn) < 0.2f)
+                    break;
+                if (i == 0)
+                {
+                    Host.Touch(TouchPhase.Began, p, Vector2.zero);
+                    Host.RunFrame();
+                }
+                Vector2 d = axis == 0 ? new Vector2(turn / DragGain, 0f) : new Vector2(0f, turn / DragGain);
+                p = p + d;
+                Host.Touch(TouchPhase.Moved, p, d);
                 Host.RunFrame();
-                pressed = true;
             }
-            Vector2 d = new Vector2(yaw / DragGain, pitch / DragGain);
-            p = p + d;
-            Host.Touch(TouchPhase.Moved, p, d);
-            Host.RunFrame();
-        }
-        if (pressed)
-        {
-            Host.Touch(TouchPhase.Ended, p, Vector2.zero);
-            Host.RunFrame();
+            if (p.x != Centre().x || p.y != Centre().y)
+            {
+                Host.Touch(TouchPhase.Ended, p, Vector2.zero);
+                Host.RunFrame();
+            }
         }
         return true;
     }

@@ -26,6 +26,7 @@ public static class Scenes
     {
         GameObject go = Obj(name, parent, Vector3.zero);
         go.transform.localPosition = new Vector3(x, y, z);
+        go.transform.localRotation = Quaternion.identity;
         return go;
     }
 
@@ -295,7 +296,7 @@ public static class Scenes
         Interact cell = Hinged("CellDoor", Interact.Type.Horizontal, Around(100f, 1.4f, 1.2f), 100f, new Vector3(0f, 0.2f, 0f), new Vector3(0.4f, 0.4f, 0.05f), 80f);
         cell.state = Interact.State.Open;
         Interact study = Hinged("StudyDoor", Interact.Type.VerticalInverse, Around(265f, 1.4f, 1.3f), 0f, new Vector3(0.15f, 0f, 0f), new Vector3(0.3f, 0.4f, 0.05f), 90f);
-        Interact window = Hinged("BathroomWindow", Interact.Type.Horizontal, Around(265f, 1.4f, 2.3f), 265f, new Vector3(0f, 0.15f, 0f), new Vector3(0.3f, 0.3f, 0.05f), 80f);
+        Interact window = Hinged("BathroomWindow", Interact.Type.Horizontal, Around(265f, 1.3f, 2.3f), 265f, new Vector3(0f, 0.15f, 0f), new Vector3(0.3f, 0.3f, 0.05f), 80f);
 
         // Contraptions, above eye height ahead, and low down.
         GameObject fan = Obj("Fan", null, new Vector3(-1.5f, 3.2f, 0.5f));

@@ -202,12 +202,14 @@ namespace UnityEngine
         public const int DefaultRaycastLayers = ~(1 << 2);
         internal const int AllLayers = ~0;
 
-        internal static IEnumerable<Collider> Colliders(int layerMask)
+        internal static List<Collider> Colliders(int layerMask)
         {
-            foreach (GameObject go in Engine.objects.ToArray())
-                foreach (Component c in go.components.ToArray())
+            var found = new List<Collider>();
+            foreach (GameObject go in Engine.objects)
+                foreach (Component c in go.components)
                     if (c is Collider && c && ((Collider)c).Usable(layerMask))
-                        yield return (Collider)c;
+                        found.Add((Collider)c);
+            return found;
         }
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
