@@ -46,14 +46,16 @@ public abstract class Play
     }
 
     /// <summary>
-    /// Waits for a line that the remote config's worker thread prints.
+    /// Waits for a line that the remote config's worker thread prints after the scene loaded.
     /// </summary>
     protected bool Awaited(string text)
     {
         Host.RunFrame();
-        for (int i = 0; i < 500 && !Host.Log.Any(l => l.Contains(text)); i++)
+        for (int i = 0; i < 500 && !Printed(text); i++)
             Thread.Sleep(10);
-        return Host.Log.Any(l => l.Contains(text));
+        // The thread goes on a moment after the line, to the ads it turns on.
+        Thread.Sleep(50);
+        return Printed(text);
     }
 
     protected static bool Near(Vector3 a, Vector3 b)
