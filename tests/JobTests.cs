@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -43,9 +42,7 @@ public class JobTests : Play
     [Fact]
     public void RemoteConfigTurnsAdsOn()
     {
-        string file = Path.GetTempFileName();
-        File.WriteAllText(file, "config_adDisplay=true\n");
-        Load("Title", config: file);
+        Load("Title", config: Config("config_adDisplay=true\n"));
         Assert.True(Awaited("adDisplay:True"));
         Run("wait 0.1", "tap ButtonPlay");
         Assert.True(Printed("ad interstitial interstitial-id-placeholder shown"));

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using UnityEngine;
@@ -23,6 +24,16 @@ public abstract class Play
         Environment.SetEnvironmentVariable(Firebase.RemoteConfig.FirebaseRemoteConfig.FileVariable, config);
         Commands.Start(scene, width, height);
         mark = Host.Log.Count;
+    }
+
+    /// <summary>
+    /// The remote config's file, holding the given lines.
+    /// </summary>
+    protected static string Config(string lines)
+    {
+        string file = Path.GetTempFileName();
+        File.WriteAllText(file, lines);
+        return file;
     }
 
     /// <summary>

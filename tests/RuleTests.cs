@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -45,9 +44,7 @@ public class RuleTests : Play
     [Fact]
     public void KeysUnlockAndEverySecondUnlockShowsAnAd()
     {
-        string file = Path.GetTempFileName();
-        File.WriteAllText(file, "config_adDisplay=true\n");
-        Load("Main", config: file);
+        Load("Main", config: Config("config_adDisplay=true\n"));
         Assert.True(Awaited("adDisplay:True"));
         Run("wait 0.2", "face LockedDoor", "tap");
         Assert.True(Printed("sound Locked at LockedDoorHinge"));
@@ -124,8 +121,7 @@ public class RuleTests : Play
     [Fact]
     public void NoAdWithoutTheRemoteFlag()
     {
-        string file = Path.GetTempFileName();
-        File.WriteAllText(file, "config_adDisplay=false\n");
+        string file = Config("config_adDisplay=false\n");
         foreach (string config in new[] { file, file + ".missing", null })
         {
             Load("Title", config: config);
