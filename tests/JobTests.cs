@@ -77,6 +77,7 @@ public class JobTests : Play
         Load("Main");
         Run("wait 0.2", "face Mug", "tap", "wait 0.5");
         Transform mug = Find("Mug").transform;
+        Assert.Equal("CursorHold", Get<Renderer>("Cursor").material.mainTexture.name);
         Assert.True(Near(new Vector3(290f, 20f, 0f), mug.localEulerAngles));
         Run("tap", "face KeyDoor", "tap", "tap");
         Assert.True(Near(Get<Item>("Mug").startPos, mug.position));

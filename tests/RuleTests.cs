@@ -110,6 +110,10 @@ public class RuleTests : Play
         Assert.True(Printed("sound GameOver") && !Get<Renderer>("BloodScreen").enabled);
 
         Load("Main");
+        Run("wait 0.2", "face KeySliding", "tap", "tap", "face DiningDoor", "tap", "tap", "wait 8");
+        Assert.True(Near(Find("ClownStreet").transform.position, Find("Clown").transform.position));
+
+        Load("Main");
         Run("wait 0.2", "face Cliff", "hold Vertical 1", "wait 12");
         Assert.True(Printed("sound Death"));
 
