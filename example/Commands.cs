@@ -31,12 +31,8 @@ public static class Commands
             case "tap":
                 if (arg == null)
                     Tap(Centre());
-                else
-                {
-                    Vector2 p;
-                    if (OnScreen(arg, out p))
-                        Tap(p);
-                }
+                else if (!TapOn(arg))
+                    break;
                 return;
             case "swipe":
                 Vector2 d = arg == "left" ? new Vector2(-200f, 0f) : arg == "right" ? new Vector2(200f, 0f)
@@ -102,11 +98,10 @@ public static class Commands
     }
 
     /// <summary>
-    /// Where the named object shows on the screen, through the main camera.
+    /// Taps where the named object shows on the screen, through the main camera.
     /// </summary>
-    static bool OnScreen(string name, out Vector2 p)
+    static bool TapOn(string name)
     {
-        p = Vector2.zero;
         GameObject go = Host.Find(name);
         Camera cam = Camera.main;
         if (!go || !cam)
@@ -116,11 +111,9 @@ public static class Commands
         float tan = (float)Math.Tan(cam.fieldOfView * 0.5f * Mathf.Deg2Rad);
         float vx = l.x / l.z / (tan * w / h), vy = l.y / l.z / tan;
         if (l.z <= 0f || Math.Abs(vx) > 1f || Math.Abs(vy) > 1f || !go.activeInHierarchy)
-        {
             Console.WriteLine(name + " is not on the screen");
-            return true;
-        }
-        p = new Vector2(cam.rect.x * Screen.width + (vx + 1f) * 0.5f * w, cam.rect.y * Screen.height + (vy + 1f) * 0.5f * h);
+        else
+            Tap(new Vector2(cam.rect.x * Screen.width + (vx + 1f) * 0.5f * w, cam.rect.y * Screen.height + (vy + 1f) * 0.5f * h));
         return true;
     }
 
