@@ -121,7 +121,7 @@ public static class Scenes
         return item;
     }
 
-    static Renderer Screen(string name, Transform parent, float z)
+    static Renderer Overlay(string name, Transform parent, float z)
     {
         return Obj(name, parent, 0f, 0f, z).AddComponent<Renderer>();
     }
@@ -133,7 +133,7 @@ public static class Scenes
         go.AddComponent<Camera>();
         go.AddComponent<AudioSource>();
         go.AddComponent<FixAspectRatio>();
-        Screen("Fade", go.transform, 0.3f).gameObject.AddComponent<Fade>();
+        Overlay("Fade", go.transform, 0.3f).gameObject.AddComponent<Fade>();
         return go.GetComponent<Camera>();
     }
 
@@ -203,14 +203,14 @@ public static class Scenes
         player.AddComponent<Rigidbody>().isKinematic = true;
         Source(Obj("Feet", player.transform, 0f, 0f, 0f));
         Camera cam = Eye(player.transform, new Vector3(0f, 1.8f, 0f));
-        Screen("Grain", cam.transform, 0.31f).gameObject.AddComponent<Grain>();
+        Overlay("Grain", cam.transform, 0.31f).gameObject.AddComponent<Grain>();
         Button("ButtonTitle", cam.transform, new Vector3(-0.55f, 0.28f, 0.7f)).transform.localScale = Vector3.one * 0.2f;
         GameObject inventory = Obj("Inventory", null, Vector3.zero);
         var pc = player.AddComponent<PlayerControl>();
         pc.deathCollider = death;
         pc.deathBody = player.GetComponent<Rigidbody>();
-        pc.cursorR = Screen("Cursor", cam.transform, 0.5f);
-        pc.bloodR = Screen("BloodScreen", cam.transform, 0.65f);
+        pc.cursorR = Overlay("Cursor", cam.transform, 0.5f);
+        pc.bloodR = Overlay("BloodScreen", cam.transform, 0.65f);
         pc.bloodScreen = pc.bloodR.transform;
         pc.bloodScreen.localPosition = new Vector3(0f, 1f, 0.65f);
         pc.inventory = inventory.transform;
