@@ -158,14 +158,15 @@ public static class Commands
     }
 
     /// <summary>
-    /// Prints the object's pose, whether it is active, and each component's public fields.
+    /// Prints the object's pose and scale, whether it is active, each component's public fields and
+    /// each renderer's material.
     /// </summary>
     static bool Show(string name)
     {
         GameObject go = Host.Find(name);
         if (!go)
             return false;
-        Console.WriteLine(string.Format("{0}: position {1} angles {2} active {3}", name, go.transform.position, go.transform.eulerAngles, go.activeInHierarchy));
+        Console.WriteLine(string.Format("{0}: position {1} angles {2} scale {3} active {4}", name, go.transform.position, go.transform.eulerAngles, go.transform.localScale, go.activeInHierarchy));
         foreach (Component c in go.GetComponents<Component>())
         {
             if (c is Transform)
@@ -173,6 +174,8 @@ public static class Commands
             string text = "  " + c.GetType().Name + ":";
             if (c is Behaviour)
                 text += " enabled=" + ((Behaviour)c).enabled;
+            if (c is Renderer)
+                text += Host.Describe(((Renderer)c).material);
             foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
                 text += " " + f.Name + "=" + Text(f.GetValue(c));
             Console.WriteLine(text);

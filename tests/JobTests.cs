@@ -196,8 +196,10 @@ public class JobTests : Play
             rippled |= Find("Ripple(Clone)") != null;
             flashed |= RenderSettings.ambientLight.Equals(Color.white);
         }
+        string grain = Host.Describe(Get<Renderer>("Grain").material);
         Run("wait 1");
         Assert.True(beeped && silent && rippled && flashed && Printed("sound Thunder"));
+        Assert.NotEqual(grain, Host.Describe(Get<Renderer>("Grain").material));
         Assert.Equal(0f, Get<Renderer>("Fade").material.GetColor("_Color").a);
         float hours = (float)DateTime.Now.TimeOfDay.TotalHours * 30f % 360f;
         Assert.Equal(hours, Find("Clock/H").transform.localEulerAngles.y, 0);

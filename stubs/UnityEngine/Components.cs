@@ -59,7 +59,18 @@ namespace UnityEngine
 
     public static class RenderSettings
     {
-        public static Color ambientLight { get; set; }
+        static Color ambient;
+
+        public static Color ambientLight
+        {
+            get { return ambient; }
+            set
+            {
+                if (!value.Equals(ambient))
+                    Engine.Print("light ambient " + value);
+                ambient = value;
+            }
+        }
     }
 
     public static class Application
@@ -161,7 +172,8 @@ namespace UnityEngine
 
     public class Material
     {
-        readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
+        internal readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
+        internal readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 
         public Texture mainTexture { get; set; }
 
@@ -173,7 +185,7 @@ namespace UnityEngine
             return colors.TryGetValue(name, out c) ? c : Color.white;
         }
 
-        public void SetTextureOffset(string name, Vector2 offset) { }
+        public void SetTextureOffset(string name, Vector2 offset) { offsets[name] = offset; }
     }
 
     public class Renderer : Behaviour

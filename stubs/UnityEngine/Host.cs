@@ -34,6 +34,18 @@ namespace UnityEngine
             return null;
         }
 
+        /// A material as a player sees it: its colours by property, its main texture and its texture offsets.
+        public static string Describe(Material material)
+        {
+            string text = "";
+            foreach (KeyValuePair<string, Color> c in material.colors)
+                text += " " + c.Key + "=" + c.Value;
+            text += " mainTexture=" + (material.mainTexture ? material.mainTexture.name : "null");
+            foreach (KeyValuePair<string, Vector2> o in material.offsets)
+                text += " " + o.Key + ".offset=" + o.Value;
+            return text;
+        }
+
         public static void RegisterScene(string name, Action build) { Engine.scenes[name] = build; }
 
         /// Destroys the objects of the scene running and builds the named one at once.
