@@ -269,7 +269,7 @@ public static class Scenes
         Thing("Bait", Item.Type.Standard, Around(30f, 1.3f, 1.3f)).gameObject.AddComponent<Trap>();
 
         // Doors, drawers, bolts and locks, behind the start.
-        Interact door = Hinged("DoorVertical", Interact.Type.Vertical, new Vector3(0.4f, 0f, -1.5f), 180f, new Vector3(0.4f, 1f, 0f), new Vector3(0.08f, 2f, 0.8f), 90f);
+        Interact door = Hinged("DoorVertical", Interact.Type.Vertical, new Vector3(-0.4f, 0f, -1.5f), 0f, new Vector3(0.4f, 1f, 0f), new Vector3(0.08f, 2f, 0.8f), 90f);
         door.transform.localEulerAngles = new Vector3(0f, 90f, 0f);
         Obj("DoorKnob", door.transform, 0.06f, 0f, 0.3f);
         Hinged("Hatch", Interact.Type.Horizontal, Around(150f, 1.3f, 1.1f), 150f, new Vector3(0f, 0.2f, 0f), new Vector3(0.4f, 0.4f, 0.05f), 80f);

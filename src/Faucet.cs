@@ -15,7 +15,8 @@ public class Faucet : MonoBehaviour
     {
         // Starting at 2 means the handle does not turn until the first push.
         count = 2f;
-        water = transform.parent.Find("Water").gameObject;
+        Transform waterTransform = transform.parent.Find("Water");
+        water = waterTransform ? waterTransform.gameObject : null;
         if (water)
         {
             mat = water.GetComponent<Renderer>().material;

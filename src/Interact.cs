@@ -116,17 +116,17 @@ public class Interact : MonoBehaviour {
         switch (state) {
           case State.Closed: {
             // Closing eases faster (5) than opening (2) or ajar (1).
-            myTransform.eulerAngles = Vector3.Lerp(myTransform.eulerAngles, closedRotation, Time.deltaTime * 5f);
+            myTransform.rotation = Quaternion.Slerp(myTransform.rotation, Quaternion.Euler(closedRotation), Time.deltaTime * 5f);
             break;
           }
           
           case State.Open: {
-            myTransform.eulerAngles = Vector3.Lerp(myTransform.eulerAngles, openedRotation, Time.deltaTime * 2f);
+            myTransform.rotation = Quaternion.Slerp(myTransform.rotation, Quaternion.Euler(openedRotation), Time.deltaTime * 2f);
             break;
           }
           
           case State.Ajar: {
-            myTransform.eulerAngles = Vector3.Lerp(myTransform.eulerAngles, ajarRotation, Time.deltaTime * 1f);
+            myTransform.rotation = Quaternion.Slerp(myTransform.rotation, Quaternion.Euler(ajarRotation), Time.deltaTime * 1f);
             break;
           }
         }

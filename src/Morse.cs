@@ -177,7 +177,9 @@ public class Morse : MonoBehaviour
 				break;
 			}
 		}
-		// A fresh coroutine repeats the message endlessly, and this one then ends.
-		StartCoroutine(PlayMorseMessage(message));
+		// A fresh coroutine repeats the message endlessly, and this one then ends. An empty message
+		// is not repeated, as it never waits.
+		if (message.Length > 0)
+			StartCoroutine(PlayMorseMessage(message));
 	}
 }

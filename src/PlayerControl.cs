@@ -52,8 +52,8 @@ public class PlayerControl : MonoBehaviour
 
 	void Start()
 	{
-		// Selects the touch and swipe input paths throughout Update.
-		mobile = true;
+		// Selects the touch and swipe input paths throughout Update on phones and tablets.
+		mobile = Application.isMobilePlatform;
 		Cursor.lockState = CursorLockMode.Locked;
 		myController = GetComponent<CharacterController>();
 		headSource = Camera.main.transform.GetComponent<AudioSource>();

@@ -77,11 +77,11 @@ public class Toilet : MonoBehaviour
 			//Agua es retirada cuando se pulsa el botón mientras se retira el conteo del botón
 			flush -= Time.deltaTime;
 			//Entrego botón como una palanca abierta
-			transform.parent.localEulerAngles = Vector3.Lerp(transform.parent.localEulerAngles, openedRotation, Time.deltaTime*2);
+			transform.parent.localRotation = Quaternion.Slerp(transform.parent.localRotation, Quaternion.Euler(openedRotation), Time.deltaTime*2);
 		}
 		else
 			//El botón como la palanca de reposo
-			transform.parent.localEulerAngles = Vector3.Lerp(transform.parent.localEulerAngles, closedRotation, Time.deltaTime*2);
+			transform.parent.localRotation = Quaternion.Slerp(transform.parent.localRotation, Quaternion.Euler(closedRotation), Time.deltaTime*2);
 		
 		//Si bien el tirón de agua
 		if(flushed){

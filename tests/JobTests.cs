@@ -183,6 +183,8 @@ public class JobTests : Play
     public void AtmosphereRuns()
     {
         Load("Main");
+        GameObject silentMorse = new GameObject("SilentMorse", typeof(AudioSource));
+        silentMorse.AddComponent<Morse>().message = "";
         Run("wait 0.1");
         Assert.True(Get<Renderer>("Fade").material.GetColor("_Color").a > 0.9f);
         Assert.False(Get<Renderer>("Ghost").enabled);

@@ -12,7 +12,7 @@ public class RuleTests : Play
     {
         Load("Main");
         Run("wait 0.2", "face DoorVertical", "tap", "wait 2");
-        Assert.True(Yaw("DoorVerticalHinge") < 175f);
+        Assert.InRange(Yaw("DoorVerticalHinge"), 10f, 20f);
         Run("hold Vertical 1", "wait 0.2", "hold Vertical 0", "wait 3");
         Assert.Equal(Interact.State.Open, Door("DoorVertical").state);
         Assert.Equal(90f, Yaw("DoorVerticalHinge"), 0);
@@ -22,7 +22,7 @@ public class RuleTests : Play
         Load("Main");
         Run("wait 0.2", "face DoorVertical", "hold Vertical 1", "wait 2.2", "hold Vertical 0", "face DoorVertical", "tap", "wait 2");
         Assert.Equal(Interact.State.Ajar, Door("DoorVertical").state);
-        Assert.True(Yaw("DoorVerticalHinge") > 185f);
+        Assert.InRange(Yaw("DoorVerticalHinge"), 340f, 350f);
         Run("tap", "wait 4");
         Assert.Equal(270f, Yaw("DoorVerticalHinge"), 0);
     }

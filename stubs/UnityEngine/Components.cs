@@ -76,6 +76,8 @@ namespace UnityEngine
     public static class Application
     {
         public static void OpenURL(string url) { Engine.Print("open " + url); }
+        /// The host is a phone: its input is a touch screen.
+        public static bool isMobilePlatform { get { return true; } }
     }
 
     public static class Debug
