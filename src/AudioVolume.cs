@@ -14,6 +14,6 @@ public class AudioVolume : MonoBehaviour
     void Update()
     {
         // Set every frame, so toggling Functions.audioOff takes effect on the next frame.
-        source.volume = Functions.audioOff == true ? (source.volume = 0f) : (source.volume = maxVolume);
+        source.volume = Functions.audioOff ? 0f : maxVolume;
     }
 }
