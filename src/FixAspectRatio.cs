@@ -4,7 +4,7 @@ public class FixAspectRatio : MonoBehaviour
 {
     void Start()
     {
-        float wh = (float)Screen.width / (float)Screen.height;
+        float wh = (float)Screen.width / Screen.height;
 
         Camera cam = GetComponent<Camera>();
         // Ratios are compared truncated to two decimals, e.g. 1.777 and 1.778 both become 1.77 and
