@@ -95,7 +95,7 @@ public class Book : MonoBehaviour
 		title.SetActive(true);
 		for(int i = 0; i < 2; i++)
 		{
-			pages[i].localEulerAngles = new Vector3(0f, 0f, 0f);
+			pages[i].localEulerAngles = Vector3.zero;
 			pageTarget[i] = 0f;
 			pageAngle[i] = 0f;
 		}

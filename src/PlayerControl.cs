@@ -467,7 +467,7 @@ public class PlayerControl : MonoBehaviour
 	void ReleaseTarget()
 	{
 		// On touch, a swipe in progress blocks release so page swipes do not drop a book.
-		if ((mobile && Swipe.lastSwipeDirection != Swipe.Direction.None)) {
+		if (mobile && Swipe.lastSwipeDirection != Swipe.Direction.None) {
 			return;
 		}
 		switch (targetScript.type) {
@@ -476,7 +476,7 @@ public class PlayerControl : MonoBehaviour
 			targetScript.gameObject.layer = 10;
 			targetScript.myParent = inventory;
 			targetScript.startPos = Vector3.zero;
-			targetScript.startRot = Quaternion.Euler(Vector3.zero);
+			targetScript.startRot = Quaternion.identity;
 			targetScript.inside = null;
 			target.gameObject.SetActive(false);
 			Functions.PlaySound(takeSound, headSource);
